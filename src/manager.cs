@@ -106,41 +106,59 @@ public class manager : MonoBehaviour
     public void zjt_down()
     {
         is_zjt_down = true;
+        JianTouYiDong();
     }
 
     public void zjt_up()
     {
         is_zjt_down = false;
+        JianTouYiDong();
     }
 
     public void yjt_down()
     {
         is_yjt_down = true;
+        JianTouYiDong();
     }
 
     public void yjt_up()
     {
         is_yjt_down = false;
+        JianTouYiDong();
     }
 
     public void sjt_down()
     {
         is_sjt_down = true;
+        JianTouYiDong();
     }
 
     public void sjt_up()
     {
         is_sjt_down = false;
+        JianTouYiDong();
     }
 
     public void xjt_down()
     {
         is_xjt_down = true;
+        JianTouYiDong();
     }
 
     public void xjt_up()
     {
         is_xjt_down = false;
+        JianTouYiDong();
+    }
+
+    // While an arrow is held the player moves that way, as a joystick direction would; all released stops him.
+    void JianTouYiDong()
+    {
+        Vector2 fangxiang = new Vector2((is_yjt_down ? 1 : 0) - (is_zjt_down ? 1 : 0), (is_sjt_down ? 1 : 0) - (is_xjt_down ? 1 : 0));
+        if (fangxiang == Vector2.zero)
+            me.GetComponent<Player>().OnMoveEnd();
+        else
+            me.GetComponent<Player>().JoyStickControlMove(fangxiang);
     }
 
     private float KaiShiDengDai = 30;
