@@ -17,7 +17,7 @@ public class DaozeiXinxi : MonoBehaviour {
 	//随机选方向：向左或向右，向上或向下，过一会儿再选
 	IEnumerator HuanFangxiang () {
 		while (true) {
-			vFangxiang = new Vector2 (Random.value > 0.5f ? 1 : -1, Random.Range (-0.5f, 0.5f));
+			vFangxiang = new Vector2 (Random.value > 0.5f ? 1 : -1, Random.Range (-0.2f, 0.2f));
 			yield return new WaitForSeconds (Random.Range (2f, 4f));
 		}
 	}

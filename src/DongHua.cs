@@ -11,7 +11,7 @@ public class DongHua : MonoBehaviour {
 	public Sprite sp4;
 	public Sprite sp5;
 	public Sprite sp6;
-	public float jiange = 0.2f;//每帧显示的秒数
+	public float jiange = 0.22f;//每帧显示的秒数
 
 	void OnEnable () {
 		StartCoroutine (BoFang ());
