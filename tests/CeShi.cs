@@ -48,8 +48,9 @@ public abstract class CeShi : IDisposable
 		else
 			m.InitGame (guan, 0, 3);
 		m.stopdaozei ();
-		foreach (Transform d in DiRen ())
-			d.position = new Vector3 (100, 200, 0);
+		List<Transform> diren = DiRen ();
+		for (int i = 0; i < diren.Count; i++)
+			diren [i].position = new Vector3 (80 + 160 * i, 200, 0);
 		Deng (1.1f);
 	}
 
