@@ -3,7 +3,7 @@ using System.Globalization;
 using System.IO;
 using UnityEngine;
 
-// 启动：建场景，然后每行读一个命令：OBJECT METHOD [N [N]]、wait SECONDS、show
+// 启动：建场景，然后每行读一个命令：OBJECT METHOD [N [N]]（占一帧）、wait SECONDS、show
 public static class Program
 {
 	public static int Main (string[] args)
@@ -20,8 +20,6 @@ public static class Program
 		string line;
 		while (!tuichu && (line = Console.ReadLine ()) != null)
 			ZhiXing (line, Console.Out);
-		if (tuichu)
-			Engine.Frame ();
 		return 0;
 	}
 
@@ -48,6 +46,8 @@ public static class Program
 			arg = float.Parse (ci [2], CultureInfo.InvariantCulture);
 		if (ci.Length == 4)
 			arg = new Vector2 (float.Parse (ci [2], CultureInfo.InvariantCulture), float.Parse (ci [3], CultureInfo.InvariantCulture));
+		// 像按钮或摇杆那样，在一帧里发生
 		go.SendMessage (ci [1], arg);
+		Engine.Frame ();
 	}
 }

@@ -82,7 +82,7 @@ public class CaiDanCeShi : CeShi
 	public void YinDao ()
 	{
 		Kai (yindao: false);
-		Ming ("manager OnStartGameButton", "wait 0.02", "ManHua OnCLiCK", "ManHua OnCLiCK", "ManHua OnCLiCK", "ManHua OnCLiCK", "wait 0.5");
+		Ming ("manager OnStartGameButton", "ManHua OnCLiCK", "ManHua OnCLiCK", "ManHua OnCLiCK", "ManHua OnCLiCK", "wait 0.5");
 		Assert.Equal (0, Time.timeScale);
 		Assert.Equal ("Engyindao1", Tu (m.yindao.yindaoGameobject));
 		Assert.Equal (new Vector3 (0, 160, 0), m.me.transform.localPosition);
@@ -105,7 +105,7 @@ public class CaiDanCeShi : CeShi
 	public void YinDaoZhongWenTu ()
 	{
 		Kai (VersionManager.CurVersion.PhoneZh, yindao: false);
-		Ming ("manager OnStartGameButton", "wait 0.02", "ManHua OnCLiCK", "ManHua OnCLiCK", "ManHua OnCLiCK", "ManHua OnCLiCK", "wait 0.1");
+		Ming ("manager OnStartGameButton", "ManHua OnCLiCK", "ManHua OnCLiCK", "ManHua OnCLiCK", "ManHua OnCLiCK", "wait 0.1");
 		Assert.Equal ("Zhyindao1", Tu (m.yindao.yindaoGameobject));
 		Ming ("YinDao Onclick");
 		Assert.Equal ("Zhyindao2", Tu (m.yindao.yindaoGameobject));

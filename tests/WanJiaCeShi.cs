@@ -111,7 +111,7 @@ public class WanJiaCeShi : CeShi
 		Assert.Equal (0.5f, m.Jindu.fillAmount);
 		Ming ("JiaSuButton OnBtnOut", "wait 0.2");
 		Assert.Equal (1, jiasu.transform.localScale.x);
-		Assert.Equal (52.5f, jiasu.JiaSuNengLiang);
+		Assert.Equal (52.75f, jiasu.JiaSuNengLiang);
 		Ming ("JiaSuButton OnBtnIn", "wait 1.2");
 		Assert.InRange (jiasu.JiaSuNengLiang, 0, 2);
 		Assert.Equal (1, jiasu.transform.localScale.x);
