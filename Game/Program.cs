@@ -32,20 +32,24 @@ public static class Program
 			Engine.Show (output);
 			return;
 		}
-		if (ci [0] == "wait" && ci.Length == 2) {
-			Engine.Run (float.Parse (ci [1], CultureInfo.InvariantCulture));
+		if (ci [0] == "wait" && ci.Length == 2 && float.TryParse (ci [1], NumberStyles.Float, CultureInfo.InvariantCulture, out float miao)) {
+			Engine.Run (miao);
 			return;
 		}
 		GameObject go = GameObject.Find (ci [0]);
-		if (ci.Length < 2 || ci.Length > 4 || go == null) {
-			output.WriteLine ("no active object " + ci [0] + " (OBJECT METHOD [N [N]], wait SECONDS or show)");
+		float[] shu = new float[Math.Max (ci.Length - 2, 0)];
+		bool dui = ci.Length >= 2 && ci.Length <= 4 && go != null;
+		for (int i = 2; dui && i < ci.Length; i++)
+			dui = float.TryParse (ci [i], NumberStyles.Float, CultureInfo.InvariantCulture, out shu [i - 2]);
+		if (!dui) {
+			output.WriteLine ("no such command or active object: " + line + " (OBJECT METHOD [N [N]], wait SECONDS or show)");
 			return;
 		}
 		object arg = null;
-		if (ci.Length == 3)
-			arg = float.Parse (ci [2], CultureInfo.InvariantCulture);
-		if (ci.Length == 4)
-			arg = new Vector2 (float.Parse (ci [2], CultureInfo.InvariantCulture), float.Parse (ci [3], CultureInfo.InvariantCulture));
+		if (shu.Length == 1)
+			arg = shu [0];
+		if (shu.Length == 2)
+			arg = new Vector2 (shu [0], shu [1]);
 		// 像按钮或摇杆那样，在一帧里发生
 		go.SendMessage (ci [1], arg);
 		Engine.Frame ();

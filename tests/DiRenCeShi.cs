@@ -65,7 +65,12 @@ public class DiRenCeShi : CeShi
 		d.GetComponent<Rigidbody2D> ().velocity = new Vector2 (-200, 0);
 		Deng (0.02f);
 		Assert.Equal (1280 - 100 - 20, d.localPosition.x, 0);
+		d.position = new Vector3 (640, 700, 0);
+		d.GetComponent<Rigidbody2D> ().velocity = Vector2.zero;
+		Deng (0.04f);
+		Assert.True (d.GetComponent<Rigidbody2D> ().velocity.y < -200);
 		d.position = new Vector3 (640, 50, 0);
+		d.GetComponent<Rigidbody2D> ().velocity = Vector2.zero;
 		Deng (0.02f);
 		Assert.InRange (d.position.y, -70.5f + 225, -70.5f + 225 + 3.1f);
 		Assert.True (d.GetComponent<Rigidbody2D> ().velocity.y > 100);
