@@ -39,6 +39,14 @@ public class CaiDanCeShi : CeShi
 	}
 
 	[Fact]
+	public void DianShiBanBuGaiBiaoZhi ()
+	{
+		Kai (VersionManager.CurVersion.TVxxxx);
+		Assert.False (VersionManager.isPhone || VersionManager.isEnglish);
+		Assert.Equal ("ZHKaiQiYinXiaoSprite", Tu (m.SoundButton.gameObject));
+	}
+
+	[Fact]
 	public void YinXiaoKaiGuan ()
 	{
 		Kai ();

@@ -32,7 +32,10 @@ namespace UnityEngine
             (copy as GameObject ?? (copy as Component).gameObject).transform.position = position;
             return copy;
         }
-        public static void Destroy(Object obj) => Engine.toDestroy.Add(obj);
+        public static void Destroy(Object obj)
+        {
+            if (!(obj is null)) Engine.toDestroy.Add(obj);
+        }
     }
 
     public sealed class GameObject : Object
