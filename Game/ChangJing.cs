@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -40,17 +39,15 @@ public static class ChangJing
 		return zi;
 	}
 
-	static DongHua Dong (GameObject go, string qian)
+	static void Dong (GameObject go, string qian)
 	{
-		Tu (go, qian + ".sp1");
 		DongHua dh = go.AddComponent<DongHua> ();
-		dh.sp1 = new Sprite (qian + ".sp1");
+		dh.sp1 = Tu (go, qian + ".sp1").sprite;
 		dh.sp2 = new Sprite (qian + ".sp2");
 		dh.sp3 = new Sprite (qian + ".sp3");
 		dh.sp4 = new Sprite (qian + ".sp4");
 		dh.sp5 = new Sprite (qian + ".sp5");
 		dh.sp6 = new Sprite (qian + ".sp6");
-		return dh;
 	}
 
 	// 敌人模板：刚体、碰撞盒、信息、边界反弹；子物体0是气球数，然后是n个气球，最后是带动画的身体
