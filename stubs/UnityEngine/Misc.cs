@@ -18,13 +18,11 @@ namespace UnityEngine
     {
         public static int width { get; private set; } = 1024;
         public static int height { get; private set; } = 768;
-        public static bool fullScreen { get; private set; }
 
         public static void SetResolution(int width, int height, bool fullscreen)
         {
             Screen.width = width;
             Screen.height = height;
-            fullScreen = fullscreen;
         }
 
         internal static void Reset() => SetResolution(1024, 768, false);

@@ -7,7 +7,7 @@ namespace UnityEngine
     public enum ForceMode2D { Force, Impulse }
 
     [Flags]
-    public enum RigidbodyConstraints2D { None = 0, FreezePositionX = 1, FreezePositionY = 2, FreezeRotation = 4 }
+    public enum RigidbodyConstraints2D { None = 0, FreezePositionX = 1, FreezeRotation = 4 }
 
     public class Rigidbody2D : Component
     {
@@ -107,7 +107,6 @@ namespace UnityEngine
                     body.velocity += (gravity * body.gravityScale + body.force) * dt;
                 body.force = Vector2.zero;
                 if ((body.constraints & RigidbodyConstraints2D.FreezePositionX) != 0) body.velocity.x = 0;
-                if ((body.constraints & RigidbodyConstraints2D.FreezePositionY) != 0) body.velocity.y = 0;
                 body.transform.position += (Vector3)(body.velocity * dt);
                 if (!body.isKinematic) PushOut(body, colliders);
             }
