@@ -96,9 +96,10 @@ namespace UnityEngine
 
         internal static void Step(float dt)
         {
-            List<Collider2D> colliders = new List<Collider2D>();
+            // Each collider with the body it belongs to, found once a step.
+            List<(Collider2D col, Rigidbody2D body)> colliders = new List<(Collider2D, Rigidbody2D)>();
             foreach (Component c in Engine.components)
-                if (c is Collider2D col && !col.destroyed && col.isActiveAndEnabled) colliders.Add(col);
+                if (c is Collider2D col && !col.destroyed && col.isActiveAndEnabled) colliders.Add((col, col.attachedRigidbody));
 
             foreach (Component c in Engine.components.ToArray())
             {
@@ -115,8 +116,8 @@ namespace UnityEngine
             for (int i = 0; i < colliders.Count; i++)
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
-                    Collider2D a = colliders[i], b = colliders[j];
-                    Rigidbody2D ra = a.attachedRigidbody, rb = b.attachedRigidbody;
+                    (Collider2D a, Rigidbody2D ra) = colliders[i];
+                    (Collider2D b, Rigidbody2D rb) = colliders[j];
                     if (!(ra is null) && ReferenceEquals(ra, rb)) continue;
                     if (!Dynamic(ra) && !Dynamic(rb)) continue;
                     if (ignored.Contains((a, b)) || !Touch(a, b)) continue;
@@ -151,14 +152,14 @@ namespace UnityEngine
         }
 
         // A body in a solid collider that has no body is pushed out on the shorter way and loses its speed on that axis.
-        static void PushOut(Rigidbody2D body, List<Collider2D> colliders)
+        static void PushOut(Rigidbody2D body, List<(Collider2D col, Rigidbody2D body)> colliders)
         {
-            foreach (Collider2D mine in colliders)
+            foreach ((Collider2D mine, Rigidbody2D mineBody) in colliders)
             {
-                if (mine.isTrigger || !ReferenceEquals(mine.attachedRigidbody, body)) continue;
-                foreach (Collider2D wall in colliders)
+                if (mine.isTrigger || !ReferenceEquals(mineBody, body)) continue;
+                foreach ((Collider2D wall, Rigidbody2D wallBody) in colliders)
                 {
-                    if (wall.isTrigger || !(wall.attachedRigidbody is null) || ignored.Contains((mine, wall))) continue;
+                    if (wall.isTrigger || !(wallBody is null) || ignored.Contains((mine, wall))) continue;
                     Vector2 amin = mine.Min, amax = mine.Max, bmin = wall.Min, bmax = wall.Max;
                     if (amin.x >= bmax.x - Slop || bmin.x >= amax.x - Slop || amin.y >= bmax.y - Slop || bmin.y >= amax.y - Slop) continue;
                     float left = amax.x - bmin.x, right = bmax.x - amin.x, down = amax.y - bmin.y, up = bmax.y - amin.y;
