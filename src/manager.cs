@@ -352,6 +352,7 @@ public class manager : MonoBehaviour
            // StopCoroutine by name only stops coroutines started by the same name string, which is
            // how InitGame starts "Niao".
            StopCoroutine("Niao");
+           stopTimeLimit();
             YinXiaoBeijingGame.Stop();
             stopdaozei();
             StopPlayer();
@@ -413,6 +414,8 @@ public class manager : MonoBehaviour
         // Time scale must be restored before leaving, or the menu and the next game would stay
         // frozen.
         Time.timeScale = 1;
+        stopTimeLimit();
+        StopCoroutine("Niao");
         
             InitMainMemu();
     }

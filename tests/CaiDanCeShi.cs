@@ -159,6 +159,12 @@ public class CaiDanCeShi : CeShi
 		Assert.False (m.GameZu.gameObject.activeSelf);
 		Assert.True (m.YinXiaoBeijingMain.isPlaying);
 		Assert.False (m.YinXiaoBeijingGame.isPlaying);
+		// 回到菜单后倒计时和鸟都停了：不再结算，下一局第一关也没有鸟
+		Deng (181);
+		Assert.False (PlayerPrefs.HasKey ("bestscore"));
+		m.InitGame (3, 0, 3);
+		Ming ("manager OnPauseButton", "manager OnPauseButtonFanhui", "manager OnStartGameButton", "wait 31");
+		Assert.False (m.niaoGameobject.activeSelf);
 	}
 
 	[Fact]

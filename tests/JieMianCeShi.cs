@@ -59,6 +59,13 @@ public class JieMianCeShi : CeShi
 		Vector3 wei = m.me.transform.position;
 		Deng (1);
 		Assert.Equal (wei, m.me.transform.position);
+		// 结算后倒计时停住，到时间也不再结算一次
+		string shijian = ShiJian;
+		for (int i = 0; i < 362; i++) {
+			Deng (0.5f);
+			Assert.False (m.YinXiaoJieSuan.isPlaying);
+		}
+		Assert.Equal (shijian, ShiJian);
 	}
 
 	[Fact]
