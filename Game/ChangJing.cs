@@ -245,12 +245,9 @@ public static class ChangJing
 		m.yindao = yindao.AddComponent<YinDaoManager> ();
 		m.yindao.yindaoGameobject = Wu ("YinDaoTu", yindao.transform, 0, 0, 1280, 720);
 		m.yindao.yindaoGameobject.AddComponent<Image> ();
-		ImageSwitch diyi = m.yindao.yindaoGameobject.AddComponent<ImageSwitch> ();
 		foreach (string yu in new[] { "Eng", "Zh" })
 			for (int i = 1; i <= 4; i++)
 				typeof (YinDaoManager).GetField (yu + "yindao" + i).SetValue (m.yindao, new Sprite (yu + "yindao" + i));
-		diyi.EngSprite = m.yindao.Engyindao1;
-		diyi.ZhSprite = m.yindao.Zhyindao1;
 		m.shou = TuWu ("shou", canvas, 900, 200, 80, 80);
 
 		Engine.LoadScene ();

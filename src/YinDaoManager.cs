@@ -34,6 +34,14 @@ public class YinDaoManager : MonoBehaviour
         if (!PlayerPrefs.HasKey("yindao"))
         {
             yindaoGameobject.SetActive(true);
+            if (VersionManager.isEnglish)
+            {
+                yindaoGameobject.GetComponent<Image>().sprite = Engyindao1;
+            }
+            else
+            {
+                yindaoGameobject.GetComponent<Image>().sprite = Zhyindao1;
+            }
             curYindao = 1;
             YinDaoIng = true;
             manager.inst.me.transform.localPosition = new Vector3(0, 160, 0);
