@@ -93,9 +93,9 @@ public class manager : MonoBehaviour
     bool is_sjt_down = false;
     bool is_xjt_down = false;
     bool shanshuo = false;
-    bool ss = false;
+    bool shanshuoYinCang = false;
     bool isfakefish =false;
-    int f = 0;
+    int fakefishFrame = 0;
     public static int NLICurLevel ;
     public static int NLIFenShu ;
     public static int NLILife ;
@@ -176,12 +176,12 @@ public class manager : MonoBehaviour
         go.transform.position = new Vector3(pos.x, PaoPaoZu.transform.position.y, PaoPaoZu.transform.position.z);
         go.SetActive(true);
 
-        StartCoroutine(DEstoryPaoPao(go, 10));
+        StartCoroutine(DestroyPaoPao(go, 10));
     }
 
-    IEnumerator DEstoryPaoPao(GameObject go, float timeSceond)
+    IEnumerator DestroyPaoPao(GameObject go, float timeSecond)
     {
-        yield return new WaitForSeconds(timeSceond);
+        yield return new WaitForSeconds(timeSecond);
         if (go)
         {
             Destroy(go);
@@ -652,29 +652,29 @@ public class manager : MonoBehaviour
 
         // The children are copied to a list first because Destroy removes them at frame end while
         // the transform is being enumerated.
-        List<Transform> aaaa = DaozeiFenzu.transform.Cast<Transform>().ToList();
-        foreach (Transform child in aaaa)
+        List<Transform> daozeiList = DaozeiFenzu.transform.Cast<Transform>().ToList();
+        foreach (Transform child in daozeiList)
         {
 
 
             Destroy(child.gameObject);
         }
 
-        LevelManager.Level curChanPinLevel;
+        LevelManager.Level curLevelData;
         // Level data is keyed from 0, and levels past 20 all reuse key 19.
         int curLevelNum = LevelManager.CurLevel-1;
         if (curLevelNum > 19)
         {
             curLevelNum = 19;
         }
-        // If the key is missing, TryGetValue leaves the default value, which spawns no enemies
-        // when the level type is a struct.
-        LevelManager.LevelData.TryGetValue(curLevelNum, out curChanPinLevel);
+        // initData fills keys 0 to 19, so the clamped key is always found; a missing key would
+        // leave null and the lines below would throw.
+        LevelManager.LevelData.TryGetValue(curLevelNum, out curLevelData);
 
     
-        instanceDaozei(1, curChanPinLevel.daozei_1qiu_num);
-        instanceDaozei(2, curChanPinLevel.daozei_2qiu_num);
-        instanceDaozei(3, curChanPinLevel.daozei_3qiu_num);
+        instanceDaozei(1, curLevelData.daozei_1qiu_num);
+        instanceDaozei(2, curLevelData.daozei_2qiu_num);
+        instanceDaozei(3, curLevelData.daozei_3qiu_num);
 
         initPlayer(MeScore, levelNum);
 
@@ -781,11 +781,11 @@ public class manager : MonoBehaviour
 
     IEnumerator timeLimit()
     {
-        int TimeLinitSecond = 180;
+        int TimeLimitSecond = 180;
 
         // 181 ticks from 180 down to 0, about one per scaled second, so the display ends at 0:00
         // before failing.
-        for (int i = TimeLinitSecond; i >= 0; i--)
+        for (int i = TimeLimitSecond; i >= 0; i--)
         {
             Color ts = Color.white;
             // The last 30 seconds are drawn in red.
@@ -1031,15 +1031,15 @@ public class manager : MonoBehaviour
             
                 {
                     isfakefish = true;
-                                    f++;
+                                    fakefishFrame++;
                 
-                    if (f <= 59)
+                    if (fakefishFrame <= 59)
                     {
                         FakeFish.SetActive(true);
                         FakeFish.transform.position = new Vector3(me.transform.position.x, FakeFish.transform.position.y, FakeFish.transform.position.z);
                     }
                 
-                    if (f == 60)
+                    if (fakefishFrame == 60)
                     {
                         if (me.GetComponent<CapsuleCollider2D>().isActiveAndEnabled)
                         {
@@ -1047,7 +1047,7 @@ public class manager : MonoBehaviour
                         }
                     }
                 
-                    if (f > 60)
+                    if (fakefishFrame > 60)
                     {
                         FakeFish.SetActive(false);
                     }
@@ -1058,7 +1058,7 @@ public class manager : MonoBehaviour
                 if(isfakefish) {
                     isfakefish = false;
                     FakeFish.SetActive(false);
-                    f = 0;
+                    fakefishFrame = 0;
                 }
             }
             
@@ -1098,14 +1098,14 @@ public class manager : MonoBehaviour
             IsWanJiaWuDi = true;
             // Flips the player's image visibility every sixth frame, so the blink rate depends on
             // frame rate.
-            if (ii<5)
+            if (shanshuoFrame<5)
             {
-                ii++;
+                shanshuoFrame++;
             }
             else
             {
-                ii = 0;
-                ss = !ss;
+                shanshuoFrame = 0;
+                shanshuoYinCang = !shanshuoYinCang;
 
 
                 foreach (Transform ImageChild in me.transform)
@@ -1114,7 +1114,7 @@ public class manager : MonoBehaviour
                     if (curImage)
                     {
                         Color thisYanSe = curImage.color;
-                        if (ss)
+                        if (shanshuoYinCang)
                         {
                             thisYanSe.a = 0;
                         }
@@ -1150,7 +1150,7 @@ public class manager : MonoBehaviour
 
     }
 
-    int ii = 0;
+    int shanshuoFrame = 0;
 
     void DaoZeiXOut(Transform curDaoZei, Vector3 v)
     {
