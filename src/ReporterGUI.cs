@@ -12,8 +12,6 @@ public class ReporterGUI : MonoBehaviour
 
     void OnGUI ()
     {
-        {
-            reporter.OnGUIDraw();
-        }
+        reporter.OnGUIDraw();
     }
 }

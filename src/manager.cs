@@ -171,7 +171,7 @@ public class manager : MonoBehaviour
    
     public void Addpaopao(Vector3 pos)
     {
-        GameObject go = Instantiate(paopaoMoban) as GameObject;
+        GameObject go = Instantiate(paopaoMoban);
         go.transform.parent = PaoPaoZu.transform;
         go.transform.position = new Vector3(pos.x, PaoPaoZu.transform.position.y, PaoPaoZu.transform.position.z);
         go.SetActive(true);
@@ -361,7 +361,7 @@ public class manager : MonoBehaviour
                 int curBestScore = PlayerPrefs.GetInt("bestscore");
                 // The score is read back from the displayed text; Convert.ToInt32 throws if that
                 // text is not a plain integer.
-                int curScore = System.Convert.ToInt32(FenshuText.text);
+                int curScore = Convert.ToInt32(FenshuText.text);
                 // The best score is only ever raised: best 120 and current 80 keeps 120.
                 int nextbestScore = Math.Max(curBestScore, curScore);
                 CurScore.SetZi(curScore.ToString());
@@ -370,7 +370,7 @@ public class manager : MonoBehaviour
             }
             else
             {
-                int curscore = System.Convert.ToInt32(FenshuText.text);
+                int curscore = Convert.ToInt32(FenshuText.text);
                 CurScore.SetZi(curscore.ToString());
                 BestScore.SetZi(curscore.ToString());
                 PlayerPrefs.SetInt("bestscore", curscore);
@@ -708,7 +708,7 @@ public class manager : MonoBehaviour
 
         
 
-        me.transform.localPosition = new Vector3(0, 200, me.transform.localPosition.z); ;
+        me.transform.localPosition = new Vector3(0, 200, me.transform.localPosition.z);
         me.transform.GetChild(0).GetComponent<Text>().text = life.ToString();
         me.transform.localEulerAngles = new Vector3(0, 0, 0);
 
@@ -767,7 +767,7 @@ public class manager : MonoBehaviour
             Vector3 vp = new Vector3(UnityEngine.Random.Range(50, 1230),
                 UnityEngine.Random.Range(-470, -610), 0);
 
-            GameObject go = Instantiate(obj1, Vector3.zero, Quaternion.identity) as GameObject;
+            GameObject go = Instantiate(obj1, Vector3.zero, Quaternion.identity);
             go.transform.SetParent(cavans.transform);
             go.transform.localPosition = vp;
             go.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
@@ -1270,11 +1270,10 @@ public class manager : MonoBehaviour
 
     void DaoZeiJiafen(int fen, Vector3 t)
     {
-        Vector3 to = new Vector3(t.x, t.y, t.z);
         // fen is the new total; the popup shows only the gain, e.g. total 150 over score 100 shows
         // 50.
         int curF = fen - GetFenshu();
-        StartCoroutine(DisplayJiaFen(to, curF.ToString()));
+        StartCoroutine(DisplayJiaFen(t, curF.ToString()));
         SetFenshu(fen);
     }
 
@@ -1351,9 +1350,9 @@ public class manager : MonoBehaviour
             manager.inst.tishiZu);
         
         go.transform.position = position;  
-        MeiShuTextManager MeiShuTextManager = go.transform.GetChild(0).GetChild(0).GetComponent<MeiShuTextManager>();
+        MeiShuTextManager meiShuText = go.transform.GetChild(0).GetChild(0).GetComponent<MeiShuTextManager>();
       
-        MeiShuTextManager.SetZi(fenshu);
+        meiShuText.SetZi(fenshu);
         Color TiaoSe = Color.red;
         go.transform.GetChild(0).GetChild(1).GetComponent<Image>().color = TiaoSe;
         var shuziCount = go.transform.GetChild(0).GetChild(0).childCount;
@@ -1368,9 +1367,7 @@ public class manager : MonoBehaviour
 
     int GetFenshu()
     {
-        string curFenShuString = manager.inst.FenshuText.text;
-
-        return System.Convert.ToInt32(curFenShuString);
+        return Convert.ToInt32(manager.inst.FenshuText.text);
     }
 
     void SetFenshu(int fenshu)

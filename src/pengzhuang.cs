@@ -137,19 +137,16 @@ public class pengzhuang : MonoBehaviour
 
         if (collision.gameObject.name.Contains("Daozei"))
         {
-            string dzi = null;
-            int i = 0;
             if (gameObject.transform.position.y > collision.gameObject.transform.position.y)
             {
                 // A height gap of more than 50 units counts as a stomp. A smaller gap is treated
                 // as a side-on bump, and the two are pushed apart.
                 if (gameObject.transform.position.y - collision.gameObject.transform.position.y > 50)
                 {
-                    dzi = collision.gameObject.transform.GetChild(0).GetComponent<Text>().text;
                     // The first child's Text holds the remaining balloon count, and int.Parse
                     // throws if it is not numeric. With exactly one balloon left the enemy is
                     // killed rather than just losing a balloon.
-                    i = int.Parse(dzi);
+                    int i = int.Parse(collision.gameObject.transform.GetChild(0).GetComponent<Text>().text);
                     if (i > 1)
                     {
                         jian_shao_qi_qiu(collision.gameObject, gameObject, i);
@@ -188,10 +185,7 @@ public class pengzhuang : MonoBehaviour
     {
         if (manager.IsWanJiaWuDi) return;
         //敌人踢玩家
-        string dzi = null;
-        int i = 0;
-        dzi = gameObject.transform.GetChild(0).GetComponent<Text>().text;
-        i = int.Parse(dzi);
+        int i = int.Parse(gameObject.transform.GetChild(0).GetComponent<Text>().text);
         if (i > 1)
         {
             jian_shao_qi_qiu(gameObject, collision, i);
@@ -252,19 +246,19 @@ public class pengzhuang : MonoBehaviour
     /// </summary>
     private void jian_shao_qi_qiu(GameObject loser, GameObject winner, int i)
     {
-        int dzi = 0;
+        int leixing;
         DaozeiXinxi dxinxi = loser.GetComponent<DaozeiXinxi>();
         if (dxinxi)
         {
-            dzi = dxinxi.leixing;
+            leixing = dxinxi.leixing;
         }
         else
         {
-            dzi = 3;
+            leixing = 3;
         }
         i--;
         int show = 1;
-        switch (dzi)
+        switch (leixing)
         {
             case 3:
                 switch (i)
@@ -299,12 +293,12 @@ public class pengzhuang : MonoBehaviour
         loser.transform.GetChild(0).GetComponent<Text>().text = i.ToString();
         loser.transform.GetChild(show).gameObject.SetActive(false);
         manager.inst.PlayYinXiaoBaoZha();
-        StartCoroutine(QiQiuBaoZha(loser.transform.GetChild(show).gameObject.transform));
+        StartCoroutine(QiQiuBaoZha(loser.transform.GetChild(show)));
         // Points and the combo are only awarded when someone other than this object loses the
         // balloon.
         if (loser != gameObject)
         {
-            StartCoroutine(DisplayJiaFen(loser.transform.GetChild(show).gameObject.transform.position, "10"));
+            StartCoroutine(DisplayJiaFen(loser.transform.GetChild(show).position, "10"));
             int fenshu = GetFenshu();
             fenshu += 10;
             SetFenshu(fenshu);
@@ -372,10 +366,10 @@ public class pengzhuang : MonoBehaviour
 
     IEnumerator DisplayJiaFen(Vector3 position, string fenshu)
     {
-        GameObject go = Instantiate<GameObject>(manager.inst.JiaFenMoBan.gameObject, manager.inst.tishiZu);
+        GameObject go = Instantiate(manager.inst.JiaFenMoBan.gameObject, manager.inst.tishiZu);
         go.transform.position = position;
-        var MeiShuTextManager = go.transform.GetChild(0).GetChild(0).GetComponent<MeiShuTextManager>();
-        MeiShuTextManager.SetZi(fenshu);
+        var meiShuText = go.transform.GetChild(0).GetChild(0).GetComponent<MeiShuTextManager>();
+        meiShuText.SetZi(fenshu);
         Color TiaoSe = Color.red;
         go.transform.GetChild(0).GetChild(1).GetComponent<Image>().color = TiaoSe;
         int shuziCount = go.transform.GetChild(0).GetChild(0).childCount;
@@ -389,7 +383,7 @@ public class pengzhuang : MonoBehaviour
 
     IEnumerator QiQiuBaoZha(Transform t)
     {
-        GameObject go = Instantiate<GameObject>(manager.inst.qiqiuBaoZha.gameObject, manager.inst.tishiZu);
+        GameObject go = Instantiate(manager.inst.qiqiuBaoZha.gameObject, manager.inst.tishiZu);
         go.transform.position = t.position;
         yield return new WaitForSeconds(0.4f);
         Destroy(go);
@@ -408,8 +402,8 @@ public class pengzhuang : MonoBehaviour
     {
         // Passing the full count makes jian_shao_qi_qiu take the last balloon down to 0 and hide
         // the matching child.
-        int dzi = int.Parse(loser.transform.GetChild(0).GetComponent<Text>().text);
-        jian_shao_qi_qiu(loser, winner, dzi);
+        int qiqiuShu = int.Parse(loser.transform.GetChild(0).GetComponent<Text>().text);
+        jian_shao_qi_qiu(loser, winner, qiqiuShu);
 
         loser.GetComponent<DaozeiXinxi>().IsAddForce = false;
         loser.GetComponent<BoxCollider2D>().enabled = false;
@@ -445,8 +439,7 @@ public class pengzhuang : MonoBehaviour
                 co.enabled = false;
             }
             manager.inst.NextLevelAnimationZheDang.gameObject.SetActive(true);
-            string lifedzi = manager.inst.me.transform.GetChild(0).GetComponent<Text>().text;
-            int curlife = Convert.ToInt32(lifedzi);
+            int curlife = Convert.ToInt32(manager.inst.me.transform.GetChild(0).GetComponent<Text>().text);
             LevelManager.CurLevel += 1;
 
            
@@ -484,8 +477,7 @@ public class pengzhuang : MonoBehaviour
     /// </summary>
     private int GetFenshu()
     {
-        string sFenshu = manager.inst.FenshuText.text;
-        return Convert.ToInt32(sFenshu);
+        return Convert.ToInt32(manager.inst.FenshuText.text);
     }
 
     private void SetFenshu(int fenshu)
