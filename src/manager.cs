@@ -747,17 +747,17 @@ public class manager : MonoBehaviour
     void instanceDaozei(int QiuNum, int DaozeiNum)
     {
         // Any QiuNum outside 1 to 3 falls back to daozei1.
-        GameObject obj1 = daozei1;
+        GameObject daozeiMoban = daozei1;
         switch (QiuNum)
         {
             case 1:
-                obj1 = daozei1;
+                daozeiMoban = daozei1;
                 break;
             case 2:
-                obj1 = daozei2;
+                daozeiMoban = daozei2;
                 break;
             case 3:
-                obj1 = daozei3;
+                daozeiMoban = daozei3;
                 break;
         }
         for (int i = 0; i < DaozeiNum; i++)
@@ -767,7 +767,7 @@ public class manager : MonoBehaviour
             Vector3 vp = new Vector3(UnityEngine.Random.Range(50, 1230),
                 UnityEngine.Random.Range(-470, -610), 0);
 
-            GameObject go = Instantiate(obj1, Vector3.zero, Quaternion.identity);
+            GameObject go = Instantiate(daozeiMoban, Vector3.zero, Quaternion.identity);
             go.transform.SetParent(cavans.transform);
             go.transform.localPosition = vp;
             go.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
@@ -1298,8 +1298,7 @@ public class manager : MonoBehaviour
         
 
 
-        coroutine1 = DisplayTeXiaoWanJiaDie(new Vector3(pos.x,XiaKuang.transform.position.y + 140,pos.z));
-        StartCoroutine(coroutine1);
+        StartCoroutine(DisplayTeXiaoWanJiaDie(new Vector3(pos.x,XiaKuang.transform.position.y + 140,pos.z)));
     }
 
     public void DaoZeiDie(Vector3 pos)
@@ -1311,14 +1310,10 @@ public class manager : MonoBehaviour
 
         // Reusing the same effect objects means a second knockout within one second moves the
         // splash and the first coroutine hides it early.
-        coroutine2 = DisPlayDaozeiDie(new Vector3(pos.x, XiaKuang.transform.position.y + 140, pos.z));
-        StartCoroutine(coroutine2);
+        StartCoroutine(DisplayDaozeiDie(new Vector3(pos.x, XiaKuang.transform.position.y + 140, pos.z)));
     }
 
-    private IEnumerator coroutine1;
-    private IEnumerator coroutine2;
-
-    private IEnumerator DisPlayDaozeiDie(Vector3 pos)
+    private IEnumerator DisplayDaozeiDie(Vector3 pos)
     {
         TeXiaoShuiHua.transform.position = pos;
         TeXiaoShuiHua.SetActive(true);
